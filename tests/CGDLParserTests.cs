@@ -1,5 +1,6 @@
 using System;
 using AlreLix.Models;
+using Sprache;
 using Xunit;
 
 namespace AlreLix.CGDLParser.Tests
@@ -100,6 +101,12 @@ namespace AlreLix.CGDLParser.Tests
         public void TagBeyondInt32Throws()
         {
             Assert.Throws<OverflowException>(() => parser.ParseMetadata("model 2147483648: M { }"));
+        }
+
+        [Fact]
+        public void MissingSemicolonThrows()
+        {
+            Assert.Throws<ParseException>(() => parser.ParseMetadata("model Shop { class Item { field string title } }"));
         }
     }
 }

@@ -206,13 +206,13 @@ namespace AlreLix.CGDLParser
             string text = TrimWhitespaceAndComments(source);
             // Returns null for null input instead of throwing. Any parse failure surfaces as the
             // ParseException thrown by Sprache's Parse.
-            return text == null ? null : Metadata.Parse(text);
+            return text == null ? null : Metadata.End().Parse(text);
         }
 
         public CGDLMetadata ParseMetadata(IEnumerable<string> source)
         {
             string text = TrimWhitespaceAndComments(source);
-            return text == null ? null : Metadata.Parse(text);
+            return text == null ? null : Metadata.End().Parse(text);
         }
     }
 }
