@@ -107,6 +107,7 @@ namespace AlreLix.CGDLParser.Tests
         public void MissingSemicolonThrows()
         {
             Assert.Throws<ParseException>(() => parser.ParseMetadata("model Shop { class Item { field string title } }"));
+            Assert.Throws<ParseException>(() => parser.ParseMetadata(new[] { "model A { }", "model B { class C { field int x } }" }));
         }
     }
 }
