@@ -143,7 +143,7 @@ namespace AlreLix.CGDLParser
             from fieldName in Identifier
             from ts4 in TokenSpace.Optional()
             from semicolon in Parse.Char(';')
-            select new CGDLFieldDef(fieldName, tag.IsDefined ? tag.Get() : null, dataType, quest.IsDefined, false, indexer.IsDefined ? 1 : 0, indexer.GetOrDefault()?.Identifier,0,false,0,null );
+            select new CGDLFieldDef(fieldName, tag.IsDefined ? tag.Get() : null, dataType, quest.IsDefined, false, indexer.IsDefined ? 1 : 0, indexer.GetOrDefault()?.Identifier, 0, false, 0, null);
 
         private static readonly Parser<List<CGDLFieldDef>> FieldDefs =
             from list in FieldDef.Many()
@@ -167,7 +167,7 @@ namespace AlreLix.CGDLParser
             from fieldDefs in FieldDefs
             from ts6 in TokenSpace.Optional()
             from rbrace in Parse.Char('}')
-            select new CGDLClassDef(className, tag.IsDefined ? tag.Get() : null, false, baseClass.GetOrDefault(), fieldDefs,null );
+            select new CGDLClassDef(className, tag.IsDefined ? tag.Get() : null, false, baseClass.GetOrDefault(), fieldDefs, null);
 
         private static readonly Parser<List<CGDLClassDef>> ClassDefs =
             from list in ClassDef.Many()
@@ -189,7 +189,7 @@ namespace AlreLix.CGDLParser
             from classDefs in ClassDefs
             from ts4 in TokenSpace.Optional()
             from rbrace in Parse.Char('}')
-            select new CGDLModelDef(modelName, tag.IsDefined ? tag.Get() : null, classDefs,null );
+            select new CGDLModelDef(modelName, tag.IsDefined ? tag.Get() : null, classDefs, null);
 
         private static readonly Parser<List<CGDLModelDef>> ModelDefs =
             from list in ModelDef.Many()
@@ -199,7 +199,7 @@ namespace AlreLix.CGDLParser
             from ts0 in TokenSpace.Optional()
             from modelDefs in ModelDefs
             from ts2 in TokenSpace.Optional()
-            select new CGDLMetadata(modelDefs,null );
+            select new CGDLMetadata(modelDefs, null);
 
         public CGDLMetadata ParseMetadata(string source)
         {
